@@ -12,7 +12,7 @@ public class sunLight : MonoBehaviour {
 			light.intensity = 0;
 		}else if(hora >= 5 && hora < 19) {
 			light.intensity = 8;
-		}else if(hora >= 19 && hora < 23) {
+		}else if(hora >= 19 && hora < 24) {
 			light.intensity = 0;
 		}
 	}
@@ -24,7 +24,7 @@ public class sunLight : MonoBehaviour {
 			light.intensity = 0;
 		}else if(hora >= 5 && hora < 19) {
 			light.intensity = 8;
-		}else if(hora >= 19 && hora < 23) {
+		}else if(hora >= 19 && hora < 24) {
 			light.intensity = 0;
 		}
 	}
