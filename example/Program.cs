@@ -8,7 +8,6 @@
  */
 using System;
 using System.Diagnostics;
-using System.Globalization;
 using System.Threading;
 using UnityEngine;
 
@@ -54,11 +53,11 @@ public static class Scene {
 		float seconds = 5;
 		for (int i = 0; i + 1 < args.Length; i++) {
 			string value = args[i + 1];
-			if (args[i] == "--seconds") seconds = float.Parse(value, CultureInfo.InvariantCulture);
-			if (args[i] == "--lat") Input.location.lastData.latitude = float.Parse(value, CultureInfo.InvariantCulture);
-			if (args[i] == "--lon") Input.location.lastData.longitude = float.Parse(value, CultureInfo.InvariantCulture);
+			if (args[i] == "--seconds") seconds = float.Parse(value);
+			if (args[i] == "--lat") Input.location.lastData.latitude = float.Parse(value);
+			if (args[i] == "--lon") Input.location.lastData.longitude = float.Parse(value);
 			if (args[i] == "--gyro") {
-				float[] q = Array.ConvertAll(value.Split(','), v => float.Parse(v, CultureInfo.InvariantCulture));
+				float[] q = Array.ConvertAll(value.Split(','), v => float.Parse(v));
 				SystemInfo.supportsGyroscope = true;
 				Input.gyro.attitude = new Quaternion(q[0], q[1], q[2], q[3]);
 			}

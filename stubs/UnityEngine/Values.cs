@@ -12,7 +12,7 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public override string ToString () { return "(" + Debug.Text(x) + ", " + Debug.Text(y) + ", " + Debug.Text(z) + ")"; }
+		public override string ToString () { return "(" + Debug.Text(x, y, z) + ")"; }
 	}
 
 	public struct Quaternion {
@@ -28,19 +28,19 @@ namespace UnityEngine {
 				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 		}
 
-		public override string ToString () { return "(" + Debug.Text(x) + ", " + Debug.Text(y) + ", " + Debug.Text(z) + ", " + Debug.Text(w) + ")"; }
+		public override string ToString () { return "(" + Debug.Text(x, y, z, w) + ")"; }
 	}
 
 	public struct Color {
 		public float r, g, b, a;
 		public static readonly Color white = new Color(1, 1, 1, 1), grey = new Color(0.5f, 0.5f, 0.5f, 1);
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public override string ToString () { return "RGBA(" + Debug.Text(r) + ", " + Debug.Text(g) + ", " + Debug.Text(b) + ", " + Debug.Text(a) + ")"; }
+		public override string ToString () { return "RGBA(" + Debug.Text(r, g, b, a) + ")"; }
 	}
 
 	public static class Debug {
 		public static void Log (object message) { Console.WriteLine(message); }
-		internal static string Text (float value) { return value.ToString("0.#####", CultureInfo.InvariantCulture); }
+		internal static string Text (params float[] values) { return string.Join(", ", Array.ConvertAll(values, v => v.ToString("0.#####", CultureInfo.InvariantCulture))); }
 	}
 
 	public static class Time {
