@@ -1,6 +1,6 @@
 /*
  * Plays this object's AudioSource when the local clock reads minute 59, second 59, checking in
- * Start and again on every frame during that second.
+ * Start and again on every frame during that second unless it is already playing.
  */
 using UnityEngine;
 using System;
@@ -20,7 +20,7 @@ public class BigBen : MonoBehaviour {
 	
 	public void Update () {
 		System.DateTime rTime = System.DateTime.Now;
-		if (rTime.Minute == 59 && rTime.Second == 59){ 
+		if (rTime.Minute == 59 && rTime.Second == 59 && !audio.isPlaying){ 
 			audio.Play();
 		}				
 	}	

@@ -1,6 +1,6 @@
 /*
  * Turns on particle emission of the child named ShootingStars during the hours 0 to 7 and 17 to
- * 23, checking the local clock hour in Start and on every frame.
+ * 23, checking the local clock hour in Start and on every frame, and off on a frame at another hour.
  */
 using UnityEngine;
 using System;
@@ -24,7 +24,7 @@ public class ShootingStars : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The child is looked up by name again on each frame in which the hour matches.
+	/// The child is looked up by name again on each frame.
 	/// </summary>
 	public void Update () {
 		int hour = System.DateTime.Now.Hour;
@@ -36,6 +36,10 @@ public class ShootingStars : MonoBehaviour {
 		else if (hour >= 17 && hour < 24)
 		{
 			transform.Find("ShootingStars").particleSystem.enableEmission = true;		
+		}
+		else
+		{
+			transform.Find("ShootingStars").particleSystem.enableEmission = false;
 		}
 	}
 }

@@ -1,7 +1,7 @@
 /*
  * Sets the TextMesh character size and fixes the y and z position once, formats the current date
- * as weekday, day, month name and year in Start, and writes that text to the TextMesh on every
- * frame.
+ * as weekday, day, month name and year in Start and again on every frame, and writes that text to
+ * the TextMesh on every frame.
  */
 using UnityEngine;
 using System;
@@ -35,7 +35,7 @@ public class date : MonoBehaviour {
 	public void Update() {
 		
 		System.DateTime currentTime = System.DateTime.Now;
-		
+		realtime =  currentTime.ToString("dddd, dd MMMM, yyyy");
 		gameObject.GetComponent<TextMesh>().text = realtime;
 	
 		

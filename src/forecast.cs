@@ -39,20 +39,20 @@ public class forecast : MonoBehaviour {
 		var temps = dates[1].Split(new char[] { Convert.ToChar(",") });
 		
 		var tempDayArr = temps[1].Split(Convert.ToChar(":"));
-		var tempDay = float.Parse(tempDayArr[1]);
+		var tempDay = float.Parse(tempDayArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		// F0 rounds to whole degrees, so 0.66000000000003 prints as 1°C.
 		var tempDayString = tempDay.ToString("F0")+"°C";
 		
 		var tempEveArr = temps[3].Split(Convert.ToChar(":"));
-		var tempEve = float.Parse(tempEveArr[1]);
+		var tempEve = float.Parse(tempEveArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		var tempEveString = tempEve.ToString("F0")+"°C";
 		
 		var tempNightArr = temps[2].Split(Convert.ToChar(":"));
-		var tempNight = float.Parse(tempNightArr[1]);
+		var tempNight = float.Parse(tempNightArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		var tempNightString = tempNight.ToString("F0")+"°C";
 		
 		var tempMornArr = temps[4].Split(Convert.ToChar(":"));
-		var tempMorn = float.Parse(tempMornArr[1]);
+		var tempMorn = float.Parse(tempMornArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		var tempMornString = tempMorn.ToString("F0")+"°C";
 	
 		// temps[9] holds description:"sky is clear"; splitting on the colon and then on the quote

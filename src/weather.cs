@@ -27,26 +27,34 @@ public class weather : MonoBehaviour
 		if (maxWait < 1)
 		{
 			((TextMesh)this.GetComponent(typeof(TextMesh))).text = "Weather not available";
+			Input.location.Stop();
 			yield break;
 		}
 		if (Input.location.status == LocationServiceStatus.Failed)
 		{
 			((TextMesh)this.GetComponent(typeof(TextMesh))).text = "Weather not available";
+			Input.location.Stop();
 			yield break;
 		}
 		if (Input.location.lastData.latitude == 0)
 			if (Input.location.lastData.longitude == 0)
 			{
 				((TextMesh)this.GetComponent(typeof(TextMesh))).text = " ";
-				
+				Input.location.Stop();
 				yield break;
 			}
 		
 		
-		var url = "http://openweathermap.org/data/2.1/find/city?lat=" + Input.location.lastData.latitude + "&"  + "lon=" + Input.location.lastData.longitude + "&cnt=1";
+		var url = "http://openweathermap.org/data/2.1/find/city?lat=" + Input.location.lastData.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&"  + "lon=" + Input.location.lastData.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&cnt=1";
 		WWW www = new WWW(url);
 		yield return www;
 		var weatherfull = www.text;
+		if (www.error != null || weatherfull.IndexOf("name\":") < 0 || weatherfull.IndexOf("temp\":") < 0 || weatherfull.IndexOf("description\":") < 0 || weatherfull.IndexOf("\"weather\":[{\"id\":") < 0)
+		{
+			Debug.Log("WWW Error: "+ (www.error ?? weatherfull));
+			Input.location.Stop();
+			yield break;
+		}
 		
 		//getName
 		var name1 = weatherfull.IndexOf("name\":");
@@ -83,7 +91,7 @@ public class weather : MonoBehaviour
 
 			
 			//temp
-			var temp =System.Single.Parse(t4[1]);
+			var temp =System.Single.Parse(t4[1], System.Globalization.CultureInfo.InvariantCulture);
 			float realtemp = temp - 273.15f;
 			realtempStr = realtemp.ToString("F0");
 

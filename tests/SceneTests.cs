@@ -1,7 +1,9 @@
 // The jobs of shared/JOBS.md, run through the scene as example/ builds it and the stand-in player loop.
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +35,16 @@ public class SceneTests {
 			Run((hour + 12) % 24, hour);
 			check(hour);
 		}
+	}
+
+	// Runs the action on a device whose locale writes 1.5 as "1,5" and 1000 as "1.000".
+	public static void WithDecimalComma (Action action) {
+		var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		culture.NumberFormat.NumberDecimalSeparator = ",";
+		culture.NumberFormat.NumberGroupSeparator = ".";
+		var before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = culture;
+		try { action(); } finally { CultureInfo.CurrentCulture = before; }
 	}
 
 	static GameObject Find (string name) { return GameObject.Find(name); }
@@ -67,8 +79,9 @@ public class SceneTests {
 		var output = new StringWriter();
 		var console = Console.Out;
 		Console.SetOut(output);
-		try { Run(12); } finally { Console.SetOut(console); }
-		Assert.Equal("13 Jan: 1°C | sky is clear\nmorning: 1°C | evening: 1°C | night: 0°C\n", output.ToString());
+		try { Run(12); WithDecimalComma(() => Run(12)); } finally { Console.SetOut(console); }
+		string day = "13 Jan: 1°C | sky is clear\nmorning: 1°C | evening: 1°C | night: 0°C\n";
+		Assert.Equal(day + day, output.ToString());
 	}
 
 	[Fact]
@@ -93,7 +106,7 @@ public class SceneTests {
 	}
 
 	[Fact]
-	public void ShootingStarsStartAtNightAndStayOn () {
+	public void ShootingStarsShowAtNightOnly () {
 		for (int hour = 0; hour < 24; hour++) {
 			Run(hour);
 			Assert.Equal(hour < 8 || hour >= 17, Find("ShootingStars").GetComponent<ParticleSystem>().enableEmission);
@@ -101,15 +114,17 @@ public class SceneTests {
 		Run(16, 17);
 		Assert.True(Find("ShootingStars").GetComponent<ParticleSystem>().enableEmission);
 		Run(20, 12);
-		Assert.True(Find("ShootingStars").GetComponent<ParticleSystem>().enableEmission);
+		Assert.False(Find("ShootingStars").GetComponent<ParticleSystem>().enableEmission);
 	}
 
-	// Runs the start command's program under faketime, frozen at the given moment, and returns what it prints.
-	static string Start (string moment) {
+	// Runs the start command's program with these arguments under faketime at the given moment (frozen,
+	// or "+0" for the real clock), with no network, and returns what it prints.
+	public static string Start (string moment, params string[] arguments) {
 		var start = new ProcessStartInfo("faketime") { RedirectStandardOutput = true, WorkingDirectory = AppContext.BaseDirectory };
-		foreach (string argument in new[] { "-f", moment, "dotnet", "example.dll", "--seconds", "0.3" }) start.ArgumentList.Add(argument);
+		foreach (string argument in new[] { "-f", moment, "dotnet", "example.dll" }.Concat(arguments)) start.ArgumentList.Add(argument);
 		start.Environment["FAKETIME_DONT_FAKE_MONOTONIC"] = "1";
 		start.Environment["TZ"] = "UTC";
+		start.Environment["http_proxy"] = "http://127.0.0.1:0";
 		using var process = Process.Start(start);
 		string output = process.StandardOutput.ReadToEnd();
 		process.WaitForExit();
@@ -118,8 +133,8 @@ public class SceneTests {
 
 	[Fact]
 	public void BigBenChimesAtFiftyNineFiftyNine () {
-		Assert.Contains("BigBen: audio played", Start("2026-12-18 13:59:59"));
-		Assert.Contains("BigBen: audio silent", Start("2026-12-18 13:59:58"));
+		Assert.Contains("BigBen: audio played, started 1x", Start("2026-12-18 13:59:59", "--seconds", "0.3"));
+		Assert.Contains("BigBen: audio silent", Start("2026-12-18 13:59:58", "--seconds", "0.3"));
 	}
 
 	// Builds the scene on a device whose gyroscope has the attitude (0.1, 0.2, 0, 0.97), and runs one frame.

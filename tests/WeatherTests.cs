@@ -64,6 +64,14 @@ public class WeatherTests : IClassFixture<WeatherService> {
 		Assert.Equal(Color.grey, GameObject.Find("Mainlight").light.color);
 		Assert.False(GameObject.Find("Lightning").light.enabled);
 		Assert.Equal(LocationServiceStatus.Stopped, Input.location.status);
+		SceneTests.WithDecimalComma(() => Assert.Equal("London, 11°C, light rain", Ask(51.5f, -0.12f)));
+	}
+
+	[Fact]
+	public void NoNetworkLogsTheErrorAndStopsLocation () {
+		string output = SceneTests.Start("+0", "--lat", "51.5", "--lon", "-0.12", "--seconds", "1");
+		Assert.Contains("WWW Error: ", output);
+		Assert.Contains("location: Stopped", output);
 	}
 
 	[Fact]

@@ -121,8 +121,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public bool isPlaying;
-		public void Play () { isPlaying = true; }
-		internal override string Show () { return isPlaying ? "audio played" : "audio silent"; }
+		int plays;
+		public void Play () { isPlaying = true; plays++; }
+		internal override string Show () { return isPlaying ? "audio played, started " + plays + "x" : "audio silent"; }
 	}
 
 	public class ParticleSystem : Component {

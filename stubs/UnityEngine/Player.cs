@@ -85,13 +85,14 @@ namespace UnityEngine {
 			Debug.Log(e.GetType().Name + " in " + where + ": " + e.Message);
 		}
 
-		// The scene as plain text: a line per GameObject by its path, then the screen and the gyroscope.
+		// The scene as plain text: a line per GameObject by its path, then the screen, the gyroscope and the location service.
 		public static string Render () {
 			var text = new StringBuilder();
 			foreach (var o in GameObject.scene)
 				if (o.transform.parent == null) Render(text, o.transform, o.name);
 			text.AppendLine("screen: sleepTimeout " + Screen.sleepTimeout);
 			text.AppendLine("gyroscope: " + (SystemInfo.supportsGyroscope ? (Input.gyro.enabled ? "enabled" : "disabled") + ", attitude " + Input.gyro.attitude : "none"));
+			text.AppendLine("location: " + Input.location.status);
 			return text.ToString();
 		}
 
