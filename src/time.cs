@@ -8,13 +8,13 @@ public class time : MonoBehaviour {
 	public void Start (){
 		currentTime = DateTime.Now;
 		realtime = currentTime.ToString("HH:mm");
-		(GetComponent(typeof(TextMesh)) as TextMesh).text = realtime;
-		(GetComponent(typeof(TextMesh)) as TextMesh).characterSize = 0.69f;
+		GetComponent<TextMesh>().text = realtime;
+		GetComponent<TextMesh>().characterSize = 0.69f;
 	}
 	
 	public void Update (){
 		currentTime = DateTime.Now;
 		realtime = currentTime.ToString("HH:mm");
-		(GetComponent(typeof(TextMesh)) as TextMesh).text = realtime;
+		GetComponent<TextMesh>().text = realtime;
 	}
 }

@@ -26,26 +26,26 @@ public class weather : MonoBehaviour
 		}
 		if (maxWait < 1)
 		{
-			((TextMesh)this.GetComponent(typeof(TextMesh))).text = "Weather not available";
+			GetComponent<TextMesh>().text = "Weather not available";
 			Input.location.Stop();
 			yield break;
 		}
 		if (Input.location.status == LocationServiceStatus.Failed)
 		{
-			((TextMesh)this.GetComponent(typeof(TextMesh))).text = "Weather not available";
+			GetComponent<TextMesh>().text = "Weather not available";
 			Input.location.Stop();
 			yield break;
 		}
 		if (Input.location.lastData.latitude == 0)
 			if (Input.location.lastData.longitude == 0)
 			{
-				((TextMesh)this.GetComponent(typeof(TextMesh))).text = " ";
+				GetComponent<TextMesh>().text = " ";
 				Input.location.Stop();
 				yield break;
 			}
 		
 		
-		var url = "http://openweathermap.org/data/2.1/find/city?lat=" + Input.location.lastData.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&"  + "lon=" + Input.location.lastData.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&cnt=1";
+		var url = "http://openweathermap.org/data/2.1/find/city?lat=" + Input.location.lastData.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&lon=" + Input.location.lastData.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&cnt=1";
 		WWW www = new WWW(url);
 		yield return www;
 		var weatherfull = www.text;
@@ -60,28 +60,27 @@ public class weather : MonoBehaviour
 		var name1 = weatherfull.IndexOf("name\":");
 		var name2 = weatherfull.IndexOf("\",", name1);
 		var name3 = weatherfull.Substring(name1, name2 - name1);
-		var name4 = name3.Split ("\""[0]);
+		var name4 = name3.Split ('"');
 		nameLoc = name4[2];
 		
 		//getTemp
 		var t1 = weatherfull.IndexOf("temp\":");
 		var t2 = weatherfull.IndexOf(",", t1);
 		var t3 = weatherfull.Substring(t1, t2 - t1);
-		var t4 = t3.Split (":"[0]);
+		var t4 = t3.Split (':');
 		
 		//getDescription
 		var d1 = weatherfull.IndexOf("description\":");
 		var d2 = weatherfull.IndexOf("\",", d1);
 		var d3 = weatherfull.Substring(d1, d2 - d1);
-		var d4 = d3.Split ("\""[0]);
-		var d5 = d4[2];
-		weatherDes = d5.ToString();
+		var d4 = d3.Split ('"');
+		weatherDes = d4[2];
 		
 		//getCode
 		var i1 = weatherfull.IndexOf("\"weather\":[{\"id\":");
 		var i2 = weatherfull.IndexOf(",", i1);
 		var i3 = weatherfull.Substring(i1, i2 - i1);
-		var i4 = i3.Split (":"[0]);
+		var i4 = i3.Split (':');
 
 		weatherCode = i4[2];
 		
@@ -98,8 +97,8 @@ public class weather : MonoBehaviour
 
 			//display
 			Fade.use.StartCoroutine (Fade.use.Alpha (renderer.material, 0, 1.0f, 2.0f, EaseType.In));
-			((TextMesh)this.GetComponent(typeof(TextMesh))).characterSize = 0.35f;
-			((TextMesh)this.GetComponent(typeof(TextMesh))).text = nameLoc + ", " + realtempStr + "°C, " + weatherDes;
+			GetComponent<TextMesh>().characterSize = 0.35f;
+			GetComponent<TextMesh>().text = nameLoc + ", " + realtempStr + "°C, " + weatherDes;
 			
 			
 
@@ -112,7 +111,7 @@ public class weather : MonoBehaviour
 		
 		if (Equals(weatherCode, "200") || Equals(weatherCode, "201") || Equals(weatherCode, "202") || Equals(weatherCode, "210") || Equals(weatherCode, "211") || Equals(weatherCode, "212") || Equals(weatherCode, "221") || Equals(weatherCode, "230") || Equals(weatherCode, "231") || Equals(weatherCode, "232")) 
 		{
-			(transform.Find("Rain")).particleSystem.Play();
+			transform.Find("Rain").particleSystem.Play();
 			Vector3 cloudScale = GameObject.Find("Clouds").transform.localScale;
 			cloudScale.x = 110;
 			cloudScale.y = 110;
@@ -124,7 +123,7 @@ public class weather : MonoBehaviour
 		
 		if (Equals(weatherCode, "300") || Equals(weatherCode, "301") || Equals(weatherCode, "302") || Equals(weatherCode, "310") || Equals(weatherCode, "311") || Equals(weatherCode, "312") || Equals(weatherCode, "321")) 
 		{
-			(transform.Find("Rain")).particleSystem.Play();
+			transform.Find("Rain").particleSystem.Play();
 			Vector3 cloudScale = GameObject.Find("Clouds").transform.localScale;
 			cloudScale.x = 110;
 			cloudScale.y = 110;
@@ -135,7 +134,7 @@ public class weather : MonoBehaviour
 		
 		if (Equals(weatherCode, "500") || Equals(weatherCode, "501") || Equals(weatherCode, "502") || Equals(weatherCode, "503") || Equals(weatherCode, "504") || Equals(weatherCode, "511") || Equals(weatherCode, "520") || Equals(weatherCode, "521") || Equals(weatherCode, "522")) 
 		{
-			(transform.Find("Rain")).particleSystem.Play();
+			transform.Find("Rain").particleSystem.Play();
 			Vector3 cloudScale = GameObject.Find("Clouds").transform.localScale;
 			cloudScale.x = 110;
 			cloudScale.y = 110;
@@ -145,7 +144,7 @@ public class weather : MonoBehaviour
 		
 		if (Equals(weatherCode, "600") || Equals(weatherCode, "601") || Equals(weatherCode, "602") || Equals(weatherCode, "611") || Equals(weatherCode, "621")) 
 		{
-			(transform.Find("Snow")).particleSystem.Play();
+			transform.Find("Snow").particleSystem.Play();
 			Vector3 cloudScale = GameObject.Find("Clouds").transform.localScale;
 			cloudScale.x = 110;
 			cloudScale.y = 110;
@@ -180,7 +179,7 @@ public class weather : MonoBehaviour
 		
 		if (Equals(weatherCode, "900") || Equals(weatherCode, "901") || Equals(weatherCode, "902") || Equals(weatherCode, "905")) 
 		{
-			(transform.Find("Windy")).particleSystem.Play();
+			transform.Find("Windy").particleSystem.Play();
 			Vector3 cloudScale = GameObject.Find("Clouds").transform.localScale;
 			cloudScale.x = 110;
 			cloudScale.y = 110;
@@ -190,13 +189,13 @@ public class weather : MonoBehaviour
 		
 		if (Equals(weatherCode, "901")) 
 		{
-			(transform.Find("Rain")).particleSystem.Play();
+			transform.Find("Rain").particleSystem.Play();
 			GameObject.Find("Lightning").light.enabled = true;
 		}
 		
 		if (Equals(weatherCode, "906")) 
 		{
-			(transform.Find("Hail")).particleSystem.Play();
+			transform.Find("Hail").particleSystem.Play();
 			GameObject.Find("Mainlight").light.color = Color.white;
 			
 		}
@@ -214,15 +213,15 @@ public class weather : MonoBehaviour
 		if (Input.location.lastData.latitude == 0)
 			if (Input.location.lastData.longitude == 0)
 			{
-				((TextMesh)this.GetComponent(typeof(TextMesh))).text = " ";
+				GetComponent<TextMesh>().text = " ";
 				
 				return ;
 			}
 		
 		if (realtempStr != null)
 		{
-			((TextMesh)this.GetComponent(typeof(TextMesh))).characterSize = 0.35f;
-			((TextMesh)this.GetComponent(typeof(TextMesh))).text = nameLoc + ", " + realtempStr + "°C, " + weatherDes;
+			GetComponent<TextMesh>().characterSize = 0.35f;
+			GetComponent<TextMesh>().text = nameLoc + ", " + realtempStr + "°C, " + weatherDes;
 		}
 	}
 	
