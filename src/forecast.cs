@@ -26,39 +26,39 @@ public class forecast : MonoBehaviour {
 		// dates[1] onwards, each beginning with its dt number, for example 1358079057.
 		var dates =  google.Split(new [] { "{\"dt\":" }, StringSplitOptions.None);
 		
-		var date1st = dates[1].Split(Convert.ToChar(","));
+		var date1st = dates[1].Split(',');
 		var dayTime = date1st[0];
 		
-		// dt is read as Unix seconds: it is converted to ticks and shifted by 621355968000000000,
-		// the tick count at the Unix epoch, and then formatted as day and short month.
-		var myDatesNow = new DateTime( uint.Parse(dayTime) * TimeSpan.TicksPerSecond + 621355968000000000);
-		var dayMonth = myDatesNow.ToString("dd MMM");
+		// dt is read as Unix seconds: it is converted to ticks and shifted by the tick count at the
+		// Unix epoch, and then formatted as day and short month.
+		var firstDate = new DateTime( uint.Parse(dayTime) * TimeSpan.TicksPerSecond + DateTime.UnixEpoch.Ticks);
+		var dayMonth = firstDate.ToString("dd MMM");
 		
 		// The comma split of the first entry gives temps[1] temp, [2] night, [3] eve, [4] morn,
 		// [5] pressure, [6] humidity, [7] weather id, [8] main and [9] description.
-		var temps = dates[1].Split(new char[] { Convert.ToChar(",") });
+		var temps = dates[1].Split(',');
 		
-		var tempDayArr = temps[1].Split(Convert.ToChar(":"));
+		var tempDayArr = temps[1].Split(':');
 		var tempDay = float.Parse(tempDayArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		// F0 rounds to whole degrees, so 0.66000000000003 prints as 1°C.
 		var tempDayString = tempDay.ToString("F0")+"°C";
 		
-		var tempEveArr = temps[3].Split(Convert.ToChar(":"));
+		var tempEveArr = temps[3].Split(':');
 		var tempEve = float.Parse(tempEveArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		var tempEveString = tempEve.ToString("F0")+"°C";
 		
-		var tempNightArr = temps[2].Split(Convert.ToChar(":"));
+		var tempNightArr = temps[2].Split(':');
 		var tempNight = float.Parse(tempNightArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		var tempNightString = tempNight.ToString("F0")+"°C";
 		
-		var tempMornArr = temps[4].Split(Convert.ToChar(":"));
+		var tempMornArr = temps[4].Split(':');
 		var tempMorn = float.Parse(tempMornArr[1], System.Globalization.CultureInfo.InvariantCulture);
 		var tempMornString = tempMorn.ToString("F0")+"°C";
 	
 		// temps[9] holds description:"sky is clear"; splitting on the colon and then on the quote
 		// marks leaves the text at index 1.
-		var weather = temps[9].Split(Convert.ToChar(":"));
-		var weatherText = weather[1].Split(Convert.ToChar("\""));
+		var weather = temps[9].Split(':');
+		var weatherText = weather[1].Split('"');
 		var weatherString = weatherText[1];
 		
 		print(dayMonth + ": " + tempDayString + " | "+weatherString);
