@@ -13,8 +13,6 @@ public class seconds : MonoBehaviour {
 	
 	public void Start () {
 		
-		System.DateTime currentTime = System.DateTime.Now;
-		
 	}
 	
 	
