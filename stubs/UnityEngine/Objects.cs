@@ -52,7 +52,6 @@ namespace UnityEngine {
 		public Light light { get { return gameObject.light; } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
 		// What the renderer's stand-in writes for this component, or null for nothing.
 		internal virtual string Show () { return null; }
